@@ -1,0 +1,37 @@
+using System.Collections;
+using UnityEngine;
+using UnityEngine.Networking;
+
+public class ZipLoader : MonoBehaviour {
+    private static ZipLoader instance = null;
+
+    public static ZipLoader Instance {
+        get {
+            // Hosts the component on a new GameObject the first time it is needed.
+            if (instance == null)
+                instance = new GameObject("ZipLoader").AddComponent<ZipLoader>();
+            return instance;
+        }
+    }
+
+    private IEnumerator Load(string downloadUrl, System.Action<UnityWebRequest> callBack, string savepath)  {
+        // 2 MiB buffer (1 << 21 = 2,097,152 bytes) handed to the handler.
+        byte[] bytes = new byte[1 << 21];
+        CustomDownloadHandler zipDownloadHandler = new CustomDownloadHandler(savepath,bytes);
+        UnityWebRequest www = new UnityWebRequest(downloadUrl);
+        www.chunkedTransfer = true;
+        www.disposeDownloadHandlerOnDispose = true;
+        www.downloadHandler = zipDownloadHandler;
+        // Requests only the bytes from startPos onward, so a partly saved file resumes instead of
+        // restarting.
+        www.SetRequestHeader("Range", "bytes=" + zipDownloadHandler.startPos  + "-");
+        progress = www.downloadProgress;
+        yield return www.Send();
+        // Runs whether or not the request succeeded, so the caller must check the result.
+        if (callBack != null)
+            callBack(www);
+
+    }
+
+    private static float progress;
+}
