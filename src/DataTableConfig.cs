@@ -29,6 +29,34 @@ public class stringArray3D
 {
     public stringArray2D[] Array2D;
 }
+
+public class PetConfigTable
+{
+    public int ID;
+    public string Name;
+    public int Price;
+}
+
+public class BgConfigTable
+{
+    public int BgID;
+    public int score;
+    public int ad;
+}
+
+public class BrainConfigTable
+{
+    public int BraID;
+    public int score;
+    public int ad;
+}
+
+public class ProtectorConfigTable
+{
+    public int ProID;
+    public int score;
+    public int ad;
+}
 #endregion
 
 public class DataTableUtils

@@ -30,7 +30,7 @@ public class GetItemUIPanel : MonoBehaviour
     /// The shared list is cleared first, and then the field is pointed at the dict passed in. An
     /// index outside the sprite list leaves the previous sprite in place.
     /// </summary>
-    public void SetImageInfo(ItemType type, int index, Dictionary<string, ItemType> dict)
+    public void SetImageInfo(ItemType type, int index, Dictionary<string, ItemType> dict = null)
     {
         m_NeedCreateDict.Clear();
         m_NeedCreateDict = dict;

@@ -1,0 +1,7 @@
+public enum GameState
+{
+    Idle,
+    Running,
+    Pause,
+    Over
+}

@@ -1,0 +1,128 @@
+// Stand-in for Unity's UnityWebRequest and DownloadHandlerScript (UnityEngine.Networking), done
+// with .NET's HttpClient, and for the SceneManager type (UnityEngine.SceneManagement).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Http;
+
+namespace UnityEngine.Networking
+{
+    public class DownloadHandler : IDisposable
+    {
+        protected virtual byte[] GetData()
+        {
+            return null;
+        }
+
+        protected virtual bool ReceiveData(byte[] data, int dataLength)
+        {
+            return true;
+        }
+
+        protected virtual void CompleteContent()
+        {
+        }
+
+        protected virtual void ReceiveContentLength(int contentLength)
+        {
+        }
+
+        internal byte[] m_Buffer;
+
+        /// <summary>
+        /// Feeds a response: its length, then the body in chunks, then the end; false stops it.
+        /// </summary>
+        internal void Feed(long? length, Stream body)
+        {
+            if (length.HasValue)
+                ReceiveContentLength((int)length.Value);
+            byte[] buffer = m_Buffer ?? new byte[64 * 1024];
+            int read;
+            while ((read = body.Read(buffer, 0, buffer.Length)) > 0)
+            {
+                if (!ReceiveData(buffer, read))
+                    return;
+            }
+            CompleteContent();
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+
+    public class DownloadHandlerScript : DownloadHandler
+    {
+        public DownloadHandlerScript()
+        {
+        }
+
+        public DownloadHandlerScript(byte[] preallocatedBuffer)
+        {
+            m_Buffer = preallocatedBuffer;
+        }
+    }
+
+    public class UnityWebRequest : IDisposable
+    {
+        readonly Dictionary<string, string> m_Headers = new Dictionary<string, string>();
+
+        public string url;
+        public bool chunkedTransfer;
+        public bool disposeDownloadHandlerOnDispose;
+        public DownloadHandler downloadHandler;
+        public float downloadProgress;
+        public long responseCode;
+        public string error;
+
+        public UnityWebRequest(string url)
+        {
+            this.url = url;
+        }
+
+        public void SetRequestHeader(string name, string value)
+        {
+            m_Headers[name] = value;
+        }
+
+        /// <summary>
+        /// Does the GET at once, headers included, and feeds the download handler; the operation
+        /// it returns is done.
+        /// </summary>
+        public AsyncOperation Send()
+        {
+            try
+            {
+                using (HttpClient client = new HttpClient())
+                using (HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get, url))
+                {
+                    foreach (var header in m_Headers)
+                        request.Headers.TryAddWithoutValidation(header.Key, header.Value);
+                    using (HttpResponseMessage response = client.Send(request, HttpCompletionOption.ResponseHeadersRead))
+                    {
+                        responseCode = (long)response.StatusCode;
+                        if (downloadHandler != null)
+                            downloadHandler.Feed(response.Content.Headers.ContentLength, response.Content.ReadAsStream());
+                    }
+                }
+                downloadProgress = 1f;
+            }
+            catch (Exception e)
+            {
+                error = e.Message;
+            }
+            return new AsyncOperation();
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+}
+
+namespace UnityEngine.SceneManagement
+{
+    public class SceneManager
+    {
+    }
+}
