@@ -65,6 +65,7 @@ public class Control : MonoBehaviour
     {
         // Instance always points to the most recently awakened Control.
         Instance = this;
+        fileManager = gameObject.AddComponent<FileManager>();
 
         
 

@@ -220,6 +220,7 @@ public class NewGameCtrl : MonoBehaviour
         GetItemPrefab.SetActive(false);
         //随机列表
         CreateRandomList();
+        SimpleUIFrame.UIManager.Instance.PushPanel(UIPanelType.MainMenu);
 
     }
 

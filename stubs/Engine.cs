@@ -509,7 +509,7 @@ namespace UnityEngine
             }
             foreach (Component c in s_Components.ToArray())
             {
-                if (c is Animator a && Live(a))
+                if (c is Animator a && !a.m_Destroyed && a.enabled && a.m_GameObject.m_Active)
                     a.Advance(dt);
             }
             foreach (var d in s_Destroys.ToArray())

@@ -21,11 +21,20 @@ public abstract class PlayerTest : IDisposable
     protected PlayerTest()
     {
         Engine.Reset();
-        Application.persistentDataPath = Path.Combine(Folder, "save");
+        Application.persistentDataPath = Folder;
         Application.streamingAssetsPath = Path.Combine(Folder, "StreamingAssets");
+        Resources.folder = Game.FindResources();
         Resource.S_DIR = Application.streamingAssetsPath + "/mobile_data/";
         Application.logMessageReceived += OnLog;
         Console.SetOut(Output);
+    }
+
+    /// <summary>
+    /// Starts the game as the example does, with this test's save.
+    /// </summary>
+    protected Game StartGame()
+    {
+        return Game.Start(Folder);
     }
 
     void OnLog(string message, string stack, LogType type)
