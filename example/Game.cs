@@ -140,7 +140,8 @@ public class Game
 
     static string PathOf(Transform t)
     {
-        return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
+        string name = t.name.Replace("(Clone)", "");
+        return t.parent == null ? name : PathOf(t.parent) + "/" + name;
     }
 
     static bool Usable(Transform t)

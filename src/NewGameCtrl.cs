@@ -175,6 +175,8 @@ public class NewGameCtrl : MonoBehaviour
     //购买成功监听
     internal void AllreadyBuyRMAD()
     {
+        CommonValue.SetIntValue(CommonValue.RemoveAD, 1);
+        UIManager.Instance.BuyADSuccessCallBack();
     }
     /// <summary>
     /// 显示广告提示

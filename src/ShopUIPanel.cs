@@ -65,7 +65,7 @@ public class ShopUIPanel : BasePanel
         // Fills every item on every tab with its config entry before the shop is used.
         for (int j = 0; j < ItemGroup.Length; j++)
         {
-            ConfigItemInfo(ItemGroup[j].GetComponentsInChildren<ItemInfo>(), j);
+            ConfigItemInfo(m_AllItemInfo[j], j);
         }
     }
 
