@@ -91,7 +91,7 @@ public class FileIO
 
     public bool CheckFile()
     {
-        strFile = "";
+        strFile = Resource.S_DIR + "d/" + strName;
 
         bool isExists = File.Exists(strFile);
 
