@@ -7,7 +7,7 @@ using System.Net.Http;
 
 namespace UnityEngine.Networking
 {
-    public class DownloadHandler : IDisposable
+    public class DownloadHandler
     {
         protected virtual byte[] GetData()
         {
@@ -45,10 +45,6 @@ namespace UnityEngine.Networking
             }
             CompleteContent();
         }
-
-        public void Dispose()
-        {
-        }
     }
 
     public class DownloadHandlerScript : DownloadHandler
@@ -63,21 +59,20 @@ namespace UnityEngine.Networking
         }
     }
 
-    public class UnityWebRequest : IDisposable
+    public class UnityWebRequest
     {
         readonly Dictionary<string, string> m_Headers = new Dictionary<string, string>();
+        readonly string m_Url;
 
-        public string url;
         public bool chunkedTransfer;
         public bool disposeDownloadHandlerOnDispose;
         public DownloadHandler downloadHandler;
         public float downloadProgress;
         public long responseCode;
-        public string error;
 
         public UnityWebRequest(string url)
         {
-            this.url = url;
+            m_Url = url;
         }
 
         public void SetRequestHeader(string name, string value)
@@ -94,7 +89,7 @@ namespace UnityEngine.Networking
             try
             {
                 using (HttpClient client = new HttpClient())
-                using (HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get, url))
+                using (HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get, m_Url))
                 {
                     foreach (var header in m_Headers)
                         request.Headers.TryAddWithoutValidation(header.Key, header.Value);
@@ -109,13 +104,9 @@ namespace UnityEngine.Networking
             }
             catch (Exception e)
             {
-                error = e.Message;
+                Debug.LogError("UnityWebRequest: " + e.Message);
             }
             return new AsyncOperation();
-        }
-
-        public void Dispose()
-        {
         }
     }
 }

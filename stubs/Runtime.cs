@@ -105,8 +105,7 @@ namespace UnityEngine
         Portuguese,
         Russian,
         Spanish,
-        Ukrainian,
-        Unknown
+        Ukrainian
     }
 
     public enum RuntimePlatform
@@ -274,8 +273,6 @@ namespace UnityEngine
 
     public enum FullScreenMovieControlMode
     {
-        Full,
-        Minimal,
         CancelOnInput,
         Hidden
     }

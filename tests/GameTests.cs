@@ -378,28 +378,17 @@ public class GameTests : PlayerTest
         Assert.DoesNotContain("MainUIAdBtn", game.Describe());
     }
 
-    [Fact]
-    public void TheTesterButtonPlaysAVideoThenWearsSkin15AndStartsARound()
+    [Theory]
+    [InlineData(0, true)]
+    [InlineData(1, false)]
+    public void TheTesterButtonWearsSkin15AndStartsARoundAfterAVideoUnlessAdsWereRemoved(int removed, bool video)
     {
         Game game = StartGame();
+        PlayerPrefs.SetInt("RemoveAD", removed);
         game.Wait(0.6f);
 
         game.Tap("TesterBtn");
-        Assert.Contains("ad: reward video 13", Output.ToString());
-        Assert.Equal("Protector15(Clone)", game.Ctrl.PlayerSp.name);
-        game.Wait(1.1f);
-        Assert.Contains("[InGameUI]", game.Describe());
-    }
-
-    [Fact]
-    public void WithAdsRemovedTheTesterButtonStartsARoundInSkin15WithoutAVideo()
-    {
-        Game game = StartGame();
-        PlayerPrefs.SetInt("RemoveAD", 1);
-        game.Wait(0.6f);
-
-        game.Tap("TesterBtn");
-        Assert.DoesNotContain("ad: reward", Output.ToString());
+        Assert.Equal(video, Output.ToString().Contains("ad: reward video 13"));
         Assert.Equal("Protector15(Clone)", game.Ctrl.PlayerSp.name);
         game.Wait(1.1f);
         Assert.Contains("[InGameUI]", game.Describe());
