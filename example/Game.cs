@@ -18,11 +18,13 @@ public class Game
 
     public readonly NewGameCtrl Ctrl;
     public readonly Transform Canvas;
+    readonly GameScene.InputModule m_Input;
 
-    public Game(NewGameCtrl ctrl, Transform canvas)
+    public Game(NewGameCtrl ctrl, Transform canvas, GameScene.InputModule input)
     {
         Ctrl = ctrl;
         Canvas = canvas;
+        m_Input = input;
     }
 
     /// <summary>
@@ -63,6 +65,15 @@ public class Game
         Frames((int)Math.Round(seconds / FrameTime));
     }
 
+    /// <summary>
+    /// Runs a frame in which the input is handed on.
+    /// </summary>
+    void Deliver(Action input)
+    {
+        m_Input.Pending = input;
+        Frames(1);
+    }
+
     public void Key(KeyCode key)
     {
         Input.SetKey(key, true);
@@ -75,14 +86,16 @@ public class Game
     /// </summary>
     public void Tap(string name)
     {
-        List<Button> named = Engine.Objects.Select(go => go.GetComponent<Button>())
-            .Where(b => b != null && (b.name == name || PathOf(b.transform).EndsWith("/" + name))).ToList();
-        Button button = named.FirstOrDefault(Clickable);
-        if (button == null)
-            Console.WriteLine(named.Count == 0 ? "There is no button " + name + "." : name + " can't be tapped now.");
-        else
-            button.onClick.Invoke();
-        Frames(1);
+        Deliver(() =>
+        {
+            List<Button> named = Engine.Objects.Select(go => go.GetComponent<Button>())
+                .Where(b => b != null && (b.name == name || PathOf(b.transform).EndsWith("/" + name))).ToList();
+            Button button = named.FirstOrDefault(Clickable);
+            if (button == null)
+                Console.WriteLine(named.Count == 0 ? "There is no button " + name + "." : name + " can't be tapped now.");
+            else
+                button.onClick.Invoke();
+        });
     }
 
     /// <summary>
@@ -91,36 +104,30 @@ public class Game
     /// </summary>
     public void Drag(float x1, float y1, float x2, float y2)
     {
-        GameObject area = Engine.Objects.FirstOrDefault(go => go.GetComponent<IDragHandler>() != null && Usable(go.transform));
-        if (area == null)
-        {
-            Console.WriteLine("There is nothing to drag on now.");
-            return;
-        }
         PointerEventData data = new PointerEventData();
-        Input.mousePosition = new Vector3(x1, y1, 0);
-        Send<IPointerDownHandler>(area, h => h.OnPointerDown(data));
-        Frames(1);
+        GameObject area = null;
+        Deliver(() =>
+        {
+            area = Engine.Objects.FirstOrDefault(go => go.GetComponent<IDragHandler>() != null && Usable(go.transform));
+            if (area == null)
+                Console.WriteLine("There is nothing to drag on now.");
+            Input.mousePosition = new Vector3(x1, y1, 0);
+            if (area != null)
+                area.GetComponent<IPointerDownHandler>().OnPointerDown(data);
+        });
+        if (area == null)
+            return;
         for (int i = 1; i <= 10; i++)
         {
-            Input.mousePosition = new Vector3(x1 + (x2 - x1) * i / 10f, y1 + (y2 - y1) * i / 10f, 0);
-            Send<IDragHandler>(area, h => h.OnDrag(data));
-            Frames(1);
+            Vector3 at = new Vector3(x1 + (x2 - x1) * i / 10f, y1 + (y2 - y1) * i / 10f, 0);
+            Deliver(() =>
+            {
+                Input.mousePosition = at;
+                area.GetComponent<IDragHandler>().OnDrag(data);
+            });
         }
-        Send<IPointerUpHandler>(area, h => h.OnPointerUp(data));
+        Deliver(() => area.GetComponent<IPointerUpHandler>().OnPointerUp(data));
         Wait(0.3f);
-    }
-
-    static void Send<T>(GameObject target, Action<T> call)
-    {
-        try
-        {
-            call(target.GetComponent<T>());
-        }
-        catch (Exception e)
-        {
-            Debug.LogException(e);
-        }
     }
 
     /// <summary>

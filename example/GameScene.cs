@@ -35,6 +35,7 @@ public static class GameScene
             Resources.Add("Level/Level" + i, Level("Level" + i, LevelLengths[i], prefabs));
 
         Transform scene = Holder("Scene");
+        InputModule input = Make("EventSystem", scene).AddComponent<InputModule>();
         GameObject control = Make("Control", scene);
         control.AddComponent<Control>();
         control.AddComponent<FirstEnter>();
@@ -102,7 +103,24 @@ public static class GameScene
         game.RootOfCanvas = canvas.transform;
 
         scene.gameObject.SetActive(true);
-        return new Game(game, canvas.transform);
+        return new Game(game, canvas.transform, input);
+    }
+
+    /// <summary>
+    /// Stands where Unity's EventSystem is: it hands on the player's input in its Update, after
+    /// the frame's Starts, so a click never reaches a panel whose Start has not run.
+    /// </summary>
+    public class InputModule : MonoBehaviour
+    {
+        public Action Pending;
+
+        void Update()
+        {
+            Action pending = Pending;
+            Pending = null;
+            if (pending != null)
+                pending();
+        }
     }
 
     static Transform Holder(string name)

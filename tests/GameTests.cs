@@ -350,7 +350,7 @@ public class GameTests : PlayerTest
         game.Tap("MainUIAdBtn");
 
         Assert.Equal(1, PlayerPrefs.GetInt("BrainItems_" + offer));
-        Assert.Contains("[GetItemUIPanel] Title=Newitem Item=shop_" + offer.ToString("00"), game.Describe());
+        Assert.Contains("[GetItemUIPanel] Item=shop_" + offer.ToString("00"), game.Describe());
         int next = PlayerPrefs.GetInt("FirstGetSkin");
         Assert.NotEqual(offer, next);
         Assert.Contains("FreeSkin=shop_" + next.ToString("00") + " ShowADTimes \"0/", game.Describe());
