@@ -74,10 +74,10 @@ public class Game
         Frames(1);
     }
 
-    public void Key(KeyCode key)
+    public static void Key(KeyCode key)
     {
         Input.SetKey(key, true);
-        Frames(1);
+        Engine.Frame(FrameTime);
         Input.SetKey(key, false);
     }
 

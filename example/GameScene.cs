@@ -169,7 +169,7 @@ public static class GameScene
     /// <summary>
     /// Sets a private [SerializeField] reference, as the inspector does.
     /// </summary>
-    static void Wire(object target, string field, object value)
+    public static void Wire(object target, string field, object value)
     {
         target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
     }
@@ -273,7 +273,7 @@ public static class GameScene
         return shop;
     }
 
-    static GameObject ItemMessage(Transform parent)
+    public static GameObject ItemMessage(Transform parent)
     {
         GameObject message = Make("ItemMessage", parent);
         message.AddComponent<ItemMessagePanel>().Close = Button("Close", message.transform);

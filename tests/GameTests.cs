@@ -320,7 +320,7 @@ public class GameTests : PlayerTest
         game.Tap("MovieBtn");
         Assert.Contains("ad: reward video 12", Output.ToString());
         Assert.Contains("WatchAdTimes \"1/2\"", game.Describe());
-        game.Key(KeyCode.T);
+        Game.Key(KeyCode.T);
 
         Assert.Equal(1, PlayerPrefs.GetInt("BrainItems_5"));
         Assert.Equal(5, PlayerPrefs.GetInt("SelectBrain"));

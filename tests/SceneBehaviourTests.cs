@@ -1,9 +1,7 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using SimpleUIFrame;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
@@ -14,17 +12,12 @@ public class SceneBehaviourTests : PlayerTest
     {
         GameObject prefabs = new GameObject("Prefabs");
         prefabs.SetActive(false);
-        GameObject prefab = new GameObject("ItemMessage");
-        prefab.transform.SetParent(prefabs.transform, false);
-        GameObject close = new GameObject("Close");
-        close.transform.SetParent(prefab.transform, false);
-        prefab.AddComponent<ItemMessagePanel>().Close = close.AddComponent<Button>();
-        Resources.Add("UIPanel/ItemMessage", prefab);
+        Resources.Add("UIPanel/ItemMessage", GameScene.ItemMessage(prefabs.transform));
         GameObject canvas = new GameObject("Canvas");
         canvas.AddComponent<UIManager>();
         canvas.AddComponent<TestLoadPanel>();
 
-        Engine.Frame(1f / 60);
+        Engine.Frame(Game.FrameTime);
         ItemMessagePanel panel = canvas.GetComponentsInChildren<ItemMessagePanel>()[0];
         Assert.Contains(" on enter ", Log);
 
@@ -47,13 +40,6 @@ public class SceneBehaviourTests : PlayerTest
         return camera;
     }
 
-    void Key(KeyCode key)
-    {
-        Input.SetKey(key, true);
-        Engine.Frame(Game.FrameTime);
-        Input.SetKey(key, false);
-    }
-
     [Fact]
     public void MessengerEventsReachEveryListenerUntilItIsDestroyedOrALevelLoads()
     {
@@ -62,19 +48,19 @@ public class SceneBehaviourTests : PlayerTest
         GameObject helper = Thing("Helper", typeof(MessengerHelper));
         Engine.Frame(Game.FrameTime);
 
-        Key(KeyCode.Space);
-        Key(KeyCode.J);
+        Game.Key(KeyCode.Space);
+        Game.Key(KeyCode.J);
         Assert.Equal(new[] { "awake", "startdemo_user", " name : B  arg :  demo_user" }, Log);
 
         Object.Destroy(b);
         Engine.Frame(Game.FrameTime);
-        Key(KeyCode.J);
+        Game.Key(KeyCode.J);
         Assert.Equal(4, Log.Count);
         Assert.Equal("startdemo_user", Log[3]);
 
         helper.GetComponent<MessengerHelper>().OnLevelWasLoaded(1);
-        Key(KeyCode.Space);
-        Key(KeyCode.J);
+        Game.Key(KeyCode.Space);
+        Game.Key(KeyCode.J);
         Assert.Equal(4, Log.Count);
     }
 
@@ -90,8 +76,8 @@ public class SceneBehaviourTests : PlayerTest
         Thing("Pool", typeof(TestPool));
         Engine.Frame(Game.FrameTime);
 
-        Key(KeyCode.U);
-        Key(KeyCode.U);
+        Game.Key(KeyCode.U);
+        Game.Key(KeyCode.U);
         GameObject[] made = Engine.Objects.Where(o => o.name == "Cube" && o.transform.parent == null).ToArray();
         Assert.Equal(2, made.Length);
         Assert.Equal(-1f, made[0].transform.position.x);
@@ -146,7 +132,7 @@ public class SceneBehaviourTests : PlayerTest
     [Fact]
     public void TheBrainEndsTheRoundOnceAndOnlyForBlocksNotOnThePlayersLayer()
     {
-        Game game = Game.Start(Folder);
+        Game game = StartGame();
         game.Wait(0.6f);
         game.Tap("TapToStart");
         game.Wait(3.2f);
@@ -180,7 +166,7 @@ public class SceneBehaviourTests : PlayerTest
         for (int i = 0; i < 30; i++)
             Engine.Frame(Game.FrameTime);
         Assert.True(body.transform.position.y < 1.9f);
-        Key(KeyCode.Space);
+        Game.Key(KeyCode.Space);
 
         Assert.Equal(2f, body.transform.position.y, 3);
         Assert.Equal(0f, rigid.velocity.y, 3);
@@ -199,7 +185,7 @@ public class SceneBehaviourTests : PlayerTest
         follower.transform.position = new Vector3(1, 2, 0);
         follower.GetComponent<CameraFollow>().Target = target.transform;
         Thing("Limited", typeof(MoveLimit));
-        Wire(Engine.Objects.First(o => o.name == "Limited").GetComponent<MoveLimit>(), "m_GameCamera", Camera.main);
+        GameScene.Wire(Engine.Objects.First(o => o.name == "Limited").GetComponent<MoveLimit>(), "m_GameCamera", Camera.main);
         GameObject notice = Thing("Notice", typeof(AutoDisable));
         GameObject button = Thing("Button", typeof(Animator), typeof(UnityEngine.UI.Button));
         button.SetActive(false);
@@ -224,7 +210,7 @@ public class SceneBehaviourTests : PlayerTest
     [Fact]
     public void TheCameraHoldsXAtZeroDuringARoundAndStopsOnStopMove()
     {
-        Game game = Game.Start(Folder);
+        Game game = StartGame();
         NewCameraCtrl camera = game.Ctrl.CameraCtrl;
         camera.GetComponent<Rigidbody2D>().velocity = new Vector2(1, 1);
         game.Wait(0.5f);
@@ -236,11 +222,6 @@ public class SceneBehaviourTests : PlayerTest
         Assert.True(camera.transform.position.y > 3f);
         camera.StopMove();
         Assert.Equal(Vector2.zero.ToString(), camera.GetCameraVelocity().ToString());
-    }
-
-    static void Wire(object target, string field, object value)
-    {
-        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
     }
 
     [Fact]
