@@ -273,7 +273,7 @@ public static class GameScene
         return shop;
     }
 
-    public static GameObject ItemMessage(Transform parent)
+    static GameObject ItemMessage(Transform parent)
     {
         GameObject message = Make("ItemMessage", parent);
         message.AddComponent<ItemMessagePanel>().Close = Button("Close", message.transform);

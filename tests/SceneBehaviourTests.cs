@@ -10,18 +10,13 @@ public class SceneBehaviourTests : PlayerTest
     [Fact]
     public void TestLoadPanelOpensTheItemMessagePanelAndItsCloseButtonPopsAndHidesIt()
     {
-        GameObject prefabs = new GameObject("Prefabs");
-        prefabs.SetActive(false);
-        Resources.Add("UIPanel/ItemMessage", GameScene.ItemMessage(prefabs.transform));
-        GameObject canvas = new GameObject("Canvas");
-        canvas.AddComponent<UIManager>();
-        canvas.AddComponent<TestLoadPanel>();
-
-        Engine.Frame(Game.FrameTime);
-        ItemMessagePanel panel = canvas.GetComponentsInChildren<ItemMessagePanel>()[0];
+        Game game = StartGame();
+        game.Canvas.gameObject.AddComponent<TestLoadPanel>();
+        game.Frames(1);
+        ItemMessagePanel panel = game.Canvas.GetComponentsInChildren<ItemMessagePanel>()[0];
         Assert.Contains(" on enter ", Log);
 
-        panel.Close.onClick.Invoke();
+        game.Tap("ItemMessage/Close");
         Assert.False(panel.gameObject.activeSelf);
         Assert.Contains(" on exit ", Log);
     }
