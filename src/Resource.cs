@@ -121,7 +121,7 @@ public class Resource
     {
         if (aLoadingTips != null && aLoadingTips.Count > 0)
         {
-            int endInt = aLoadingTips.Count - 1;
+            int endInt = aLoadingTips.Count;
             int index = UnityEngine.Random.Range(0, endInt);
             Debug.Log("Resource:GetLoadingTips:当前提示语[" + aLoadingTips[index] + "]");
             return aLoadingTips[index];

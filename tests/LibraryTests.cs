@@ -218,8 +218,8 @@ public class LibraryTests : PlayerTest
         Resource.aLoadingTips = null;
         Resource.curLoadingTips = "Loading";
         Assert.Equal("Loading", Resource.GetLoadingTips());
-        Resource.aLoadingTips = new System.Collections.Generic.List<string> { "first", "second" };
-        Assert.Equal("first", Resource.GetLoadingTips());
+        Resource.aLoadingTips = new System.Collections.Generic.List<string> { "first", "second", "third" };
+        Assert.Equal(3, Enumerable.Range(0, 200).Select(i => Resource.GetLoadingTips()).Distinct().Count());
         Resource.aLoadingTips = null;
     }
 
