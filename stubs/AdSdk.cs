@@ -47,7 +47,7 @@ namespace Polymer
                 callback(placement, string.Empty);
         }
 
-        public static string initPolyAdSDK(int accessPrivacyInfoStatus)
+        public static string initPolyAdSDK(int value)
         {
             adsReady = true;
             Console.WriteLine("ads: SDK set up");
@@ -127,14 +127,13 @@ namespace Polymer
                 UPSDK.UPExitAdDidShowCallback(string.Empty);
         }
 
-        public static void initAbtConfigJson(string gameAccountId, bool completeTask, int isPaid, string promotionChannelName, string gender, int age, string[] tags)
+        public static void initAbtConfigJson(string gameAccountId, bool flag, int number, string code, string gender, int value, string[] elements)
         {
-            s_AbtConfig = string.Format("{{\"gameAccountId\":\"{0}\",\"completeTask\":{1},\"isPaid\":{2},\"promotionChannelName\":\"{3}\",\"gender\":\"{4}\",\"age\":{5},\"tags\":[\"{6}\"]}}",
-                gameAccountId, completeTask ? "true" : "false", isPaid, promotionChannelName, gender, age, string.Join("\",\"", tags));
+            s_AbtConfig = string.Join(", ", gameAccountId, flag, number, code, gender, value, string.Join(", ", elements));
         }
 
         /// <summary>
-        /// The A/B config is what initAbtConfigJson was given, for any placement.
+        /// The A/B config is the values initAbtConfigJson was given, joined by commas, for any placement.
         /// </summary>
         public static string getAbtConfig(string placement)
         {

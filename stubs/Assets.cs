@@ -312,13 +312,12 @@ namespace UnityEngine
 
         public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary)
         {
-            return new AssetBundleCreateRequest { assetBundle = LoadFromMemory(binary) };
+            return new AssetBundleCreateRequest();
         }
     }
 
     public class AssetBundleCreateRequest : AsyncOperation
     {
-        public AssetBundle assetBundle { get; internal set; }
     }
 
     /// <summary>

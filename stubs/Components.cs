@@ -8,7 +8,6 @@ namespace UnityEngine
 {
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5f;
 
         /// <summary>
@@ -123,7 +122,6 @@ namespace UnityEngine
 
     public class BoxCollider : Collider
     {
-        public Vector3 center;
         public Vector3 size = Vector3.one;
     }
 
@@ -171,7 +169,7 @@ namespace UnityEngine
                 if (box == null || !box.enabled || !box.gameObject.activeInHierarchy)
                     continue;
                 Vector3 s = Vector3.Scale(box.size, box.transform.lossyScale) * 0.5f;
-                Vector3 centre = box.transform.TransformPoint(box.center);
+                Vector3 centre = box.transform.position;
                 float near = 0f, far = maxDistance;
                 if (Slab(ray.origin.x, ray.direction.x, centre.x - s.x, centre.x + s.x, ref near, ref far)
                     && Slab(ray.origin.y, ray.direction.y, centre.y - s.y, centre.y + s.y, ref near, ref far)

@@ -473,7 +473,7 @@ public class GameTests : PlayerTest
         Assert.Contains("===> actionForSdkBannerDidShow Callback at: sample_banner, msg: ", Log);
         Assert.Contains("===> actionForIntsLoadSuccess Callback at: 4, msg: loaded", Log);
         Assert.Contains("===> actionForSdkExitAdDidShow Callback", Log);
-        Assert.Contains(Log, l => l.StartsWith("==> onBtnGetABConfig_Click:{\"gameAccountId\":\"gameAccountId\"") && l.Contains("\"age\":33") && l.Contains("The last one."));
+        Assert.Contains("==> onBtnGetABConfig_Click:gameAccountId, True, 1234, 324000, gender, 33, This is first elements., Then is the second one., The last one.", Log);
         Assert.Contains("ad: reward debug view", printed);
         Assert.Contains("ad: interstitial debug view", printed);
         Assert.Contains("==> onBtnReadAssets_Click:var ads;", Log);
