@@ -8,6 +8,7 @@ public class AutoSetParent : MonoBehaviour {
 
     void OnEnable () {
         Parents = transform;
+        times = 0;
         FindParent();
         m_Rigid = GetComponent<Rigidbody2D>();
     }

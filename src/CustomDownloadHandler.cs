@@ -71,7 +71,9 @@ public class CustomDownloadHandler : DownloadHandlerScript
         if (data == null || data.Length < 1)
         {
             Debuger.Log("LoggingDownloadHandler :: ReceiveData - received a null/empty buffer");
-            // Returning false tells UnityWebRequest to abort the download.
+            // Returning false tells UnityWebRequest to abort the download, and CompleteContent is
+            // not called then, so the file is closed here.
+            fs.Close();
             return false;
         }
 

@@ -64,11 +64,12 @@ public class FileManager : MonoBehaviour
                 string savepath = task.fileDir;
                 // Deleted first because OpenWrite does not truncate, so shorter data would leave
                 // old bytes at the end.
-                if (File.Exists(savepath))
-                    File.Delete(savepath);
-                FileStream fs = File.OpenWrite(savepath);
+                FileStream fs = null;
                 try
                 {
+                    if (File.Exists(savepath))
+                        File.Delete(savepath);
+                    fs = File.OpenWrite(savepath);
                     fs.Write(task.fileData, 0, task.fileData.Length);
                     fs.Flush();
                     fs.Close();
@@ -79,9 +80,12 @@ public class FileManager : MonoBehaviour
                     // The partial file is removed and the loop stops. Any remaining tasks wait
                     // until the next SetCopyFile starts another countdown.
                     isRunning = false;
-                    fs.Close();
-                    if (File.Exists(savepath))
-                        File.Delete(savepath);
+                    if (fs != null)
+                    {
+                        fs.Close();
+                        if (File.Exists(savepath))
+                            File.Delete(savepath);
+                    }
 
                     Debuger.LogError("CopyFile error=" + e.StackTrace);
                 }

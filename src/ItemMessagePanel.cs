@@ -7,7 +7,7 @@ public class ItemMessagePanel : BasePanel
     public Button Close;
 
     /// <summary>
-    /// The listener is added on every OnEnter, so entering the panel n times adds n listeners.
+    /// The listener is added on every OnEnter and removed on OnExit, so the panel holds one at a time.
     /// </summary>
     public override void OnEnter()
     {
@@ -32,6 +32,7 @@ public class ItemMessagePanel : BasePanel
     {
         base.OnExit();
         gameObject.SetActive(false);
+        Close.onClick.RemoveListener(OnClickClose);
         Debug.LogError(" on exit ");
     }
 

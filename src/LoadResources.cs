@@ -37,9 +37,9 @@ public class LoadResources : MonoBehaviour {
     /// </summary>
     void AnalyzeConfig(TextAsset ta)
     {
-        // Splitting on '\n' leaves '\r' on CRLF rows, and a trailing empty line makes Convert
-        // throw on an empty field.
-        string[] info = ta.text.Split('\n');
+        // Trailing line ends are trimmed, so a final newline leaves no empty row. Splitting on '\n'
+        // leaves '\r' on CRLF rows, which Convert takes as trailing white space.
+        string[] info = ta.text.TrimEnd().Split('\n');
         for (int i = 2; i < info.Length; i++)
         {
             string[] str = info[i].Split('\t');
@@ -70,7 +70,7 @@ public class LoadResources : MonoBehaviour {
     public void LoadTexture(string path ,Action<AsyncOperation> action)
     {
         ao = Resources.LoadAsync<TextAsset>(path);
-        while (!ao.isDone)
+        if (!ao.isDone)
         {
            
             m_StartTime = Time.time;

@@ -7,6 +7,7 @@ public class PlayerControllers : MonoBehaviour {
     public SpriteRenderer playerSprite;
     public Rigidbody2D playerRigidbody2D;
     private Vector2 deltaPosition;
+    private bool wasMouseDown;
     [HideInInspector]
     public Vector2 targetPosition;
 
@@ -22,14 +23,15 @@ public class PlayerControllers : MonoBehaviour {
 
     void FixedUpdate()
     {
-        // Input is read in FixedUpdate, so a press can be missed or seen twice when physics steps
-        // and frames do not line up.
-        if (Input.GetKeyDown(KeyCode.Mouse0))
+        // Input is read in FixedUpdate, where GetKeyDown misses a press made in a frame without a
+        // physics step, so a press is the first step that finds the button held.
+        if (Input.GetKey(KeyCode.Mouse0) && !wasMouseDown)
         {
             // Record the offset between the body and the finger at press time, so dragging keeps
             // that gap instead of snapping the body to the finger.
             deltaPosition = (Vector2)transform.localPosition - GetMousePosition();
         }
+        wasMouseDown = Input.GetKey(KeyCode.Mouse0);
 
         if (Input.GetKey(KeyCode.Mouse0))
         {

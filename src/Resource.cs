@@ -365,6 +365,7 @@ public class Resource
     public static byte[] LoadFile(string name, string dir)
     {
         string path = S_DIR + dir + "/" + name;
+        data = null;
         if (File.Exists(path))
         {
             data = File.ReadAllBytes(path);

@@ -373,18 +373,19 @@ public class ShopUIPanel : BasePanel
 
     public void SetUnlockItem(ItemType type,int index)
     {
-        // Items are fetched from the hierarchy again here instead of from m_AllItemInfo.
+        // Items are fetched from the hierarchy again here instead of from m_AllItemInfo, hidden tabs
+        // included.
         ItemInfo[] m_CurrentItemInfo = new ItemInfo[15];
         switch (type)
         {
             case ItemType.Brain:
-                m_CurrentItemInfo = ItemGroup[0].GetComponentsInChildren<ItemInfo>();
+                m_CurrentItemInfo = ItemGroup[0].GetComponentsInChildren<ItemInfo>(true);
                 break;
             case ItemType.Protector:
-                m_CurrentItemInfo = ItemGroup[1].GetComponentsInChildren<ItemInfo>();
+                m_CurrentItemInfo = ItemGroup[1].GetComponentsInChildren<ItemInfo>(true);
                 break;
             case ItemType.Bg:
-                m_CurrentItemInfo = ItemGroup[2].GetComponentsInChildren<ItemInfo>();
+                m_CurrentItemInfo = ItemGroup[2].GetComponentsInChildren<ItemInfo>(true);
                 break;
             default:
                 Debug.LogError("解锁道具出错，类型为： " +type+" ID： " + index);

@@ -86,6 +86,7 @@ public class TestChangeValue : MonoBehaviour
             // Velocity and rotation are cleared before the body is moved, so it does not carry its
             // old motion from the restored spot.
             m_AllBody[i].velocity = Vector2.zero;
+            m_AllBody[i].angularVelocity = 0;
             m_AllBody[i].rotation = 0;
             m_AllBody[i].transform.position = m_AllChild[i];
         }

@@ -66,8 +66,8 @@ public class UpSdkMgr : MonoBehaviour
     {
         if (Polymer.PolyBaseApi.isRewardReady())
         {
-            // Audio is muted before the video plays. Only actionForSdkRewardDidGiven turns it back
-            // on.
+            // Audio is muted before the video plays. actionForSdkRewardDidClose turns it back on,
+            // whether or not the reward was given.
             NewGameCtrl.Instance.AudioCtrl.DisaleAudio();
             // ADTypes picks the reward placement from 1, 2 or 3. Any other value, including the
             // default 0, shows no ad.
@@ -302,6 +302,7 @@ public class UpSdkMgr : MonoBehaviour
 
     void actionForSdkRewardDidClose(String placeId, String msg)
     {
+        NewGameCtrl.Instance.AudioCtrl.EnableAudio();
     }
 
     void actionForSdkRewardDidGiven(String placeId, String msg)

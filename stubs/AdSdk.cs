@@ -33,11 +33,16 @@ namespace Polymer
         /// Set by initPolyAdSDK; a test may clear it to stand for "no ad loaded".
         /// </summary>
         public static bool adsReady;
+        /// <summary>
+        /// A test may clear it to stand for a video the player closes before its reward.
+        /// </summary>
+        public static bool rewardGiven = true;
         static string s_AbtConfig;
 
         internal static void Reset()
         {
             adsReady = false;
+            rewardGiven = true;
             s_AbtConfig = null;
         }
 
@@ -80,7 +85,7 @@ namespace Polymer
         }
 
         /// <summary>
-        /// A reward video opens, gives its reward and closes.
+        /// A reward video opens, gives its reward, or is abandoned when rewardGiven is clear, and closes.
         /// </summary>
         public static void showRewardAd(string placement)
         {
@@ -88,7 +93,7 @@ namespace Polymer
                 return;
             Console.WriteLine("ad: reward video " + placement);
             Raise(UPSDK.UPRewardDidOpenCallback, placement);
-            Raise(UPSDK.UPRewardDidGivenCallback, placement);
+            Raise(rewardGiven ? UPSDK.UPRewardDidGivenCallback : UPSDK.UPRewardDidAbandonCallback, placement);
             Raise(UPSDK.UPRewardDidCloseCallback, placement);
         }
 

@@ -17,6 +17,11 @@ namespace UnityEngine.Events
             m_Listeners.Add(call);
         }
 
+        public void RemoveListener(UnityAction call)
+        {
+            m_Listeners.Remove(call);
+        }
+
         /// <summary>
         /// Calls every listener; an exception is logged and the rest still run, as in Unity.
         /// </summary>

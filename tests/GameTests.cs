@@ -307,6 +307,10 @@ public class GameTests : PlayerTest
         game.Tap("GameBgBtn");
         game.Tap("Bg0/itembtn");
         Assert.Same(game.Ctrl.LocationCtrl.BackList[0], game.Ctrl.BackSp.sprite);
+
+        shop.SetUnlockItem(ItemType.Protector, 6);
+        game.Tap("ProtectorBtn");
+        Assert.Contains(" Protector6 ", game.Describe());
     }
 
     [Fact]
@@ -340,6 +344,11 @@ public class GameTests : PlayerTest
         Game game = StartGame();
         int offer = PlayerPrefs.GetInt("FirstGetSkin");
         int needed = game.Ctrl.ResouceCtrl.AllItemInfo[offer].AdTimes;
+        Polymer.PolyBaseApi.rewardGiven = false;
+        game.Tap("MainUIAdBtn");
+        Assert.Contains("ShowADTimes \"0/" + needed + "\"", game.Describe());
+        Assert.True(game.Ctrl.AudioCtrl.BackAduio.enabled && game.Ctrl.AudioCtrl.EffectAudio.enabled);
+        Polymer.PolyBaseApi.rewardGiven = true;
 
         for (int i = 1; i < needed; i++)
         {

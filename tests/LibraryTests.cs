@@ -81,6 +81,7 @@ public class LibraryTests : PlayerTest
         writer.PutShort(300);
         writer.PutByte(9);
         writer.Close();
+        Assert.True(new FileIO("save.dat", true).CheckFile());
 
         FileIO reader = new FileIO("save.dat", true);
         Assert.True(reader.CheckFile("English"));
@@ -116,6 +117,19 @@ public class LibraryTests : PlayerTest
         Thread.Sleep(100);
 
         Assert.Equal(BitConverter.GetBytes(77), File.ReadAllBytes(copy));
+
+        Write(Path.Combine(Resources.folder, "AllRes", "d", "English", "words.bytes"), BitConverter.GetBytes(5));
+        Write(Path.Combine(Resources.folder, "AllRes", "d", "other.bytes"), BitConverter.GetBytes(6));
+        Assert.True(new FileIO("words.dat", true).CheckFile("English"));
+        Engine.Frame(5.1f);
+        for (int i = 0; i < 100 && !Log.Any(line => line.StartsWith("CopyFile error")); i++)
+            Thread.Sleep(20);
+        Assert.True(new FileIO("other.dat", true).CheckFile("English"));
+        Engine.Frame(5.1f);
+        for (int i = 0; i < 100 && !File.Exists(Resource.S_DIR + "d/other.dat"); i++)
+            Thread.Sleep(20);
+        Thread.Sleep(100);
+        Assert.Equal(BitConverter.GetBytes(6), File.ReadAllBytes(Resource.S_DIR + "d/other.dat"));
     }
 
     [Fact]
@@ -212,6 +226,7 @@ public class LibraryTests : PlayerTest
     {
         Write(Resource.S_DIR + "sc/map", new byte[] { 4, 5 });
         Assert.Equal(new byte[] { 4, 5 }, Resource.LoadFile("map", "sc"));
+        Assert.Null(Resource.LoadFile("missing", "sc"));
         Resource.ReadLanguageString();
         Assert.StartsWith("By playing", Resource.ReadUserAgreement());
 
@@ -224,9 +239,13 @@ public class LibraryTests : PlayerTest
     }
 
     [Fact]
-    public void LoadTextureLoadsATextAssetAndCallsBack()
+    public void LoadResourcesReadsItsTablesAndLoadTextureLoadsATextAssetAndCallsBack()
     {
         LoadResources loader = new GameObject("Loader").AddComponent<LoadResources>();
+        loader.LevelPath = "Level/";
+        loader.BrainTxt = loader.ProtectorTxt = loader.BgTxt = new TextAsset(System.Text.Encoding.UTF8.GetBytes("ID\tScore\tAdTimes\r\nid\tscore\tads\r\n3\t-1000\t5\r\n"));
+        Engine.Frame(Game.FrameTime);
+        Assert.Equal(new[] { 5, 5, 5 }, loader.AllItemInfo.Select(info => info.AdTimes));
         Object loaded = null;
 
         loader.LoadTexture("Config/BrainConfig", op => loaded = ((ResourceRequest)op).asset);

@@ -19,6 +19,10 @@ public class SceneBehaviourTests : PlayerTest
         game.Tap("ItemMessage/Close");
         Assert.False(panel.gameObject.activeSelf);
         Assert.Contains(" on exit ", Log);
+
+        UIManager.Instance.PushPanel(UIPanelType.ItemMessage);
+        game.Tap("ItemMessage/Close");
+        Assert.Contains("[MainMenu]", game.Describe());
     }
 
     static GameObject Thing(string name, params Type[] components)
@@ -262,6 +266,19 @@ public class SceneBehaviourTests : PlayerTest
         Input.SetKey(KeyCode.Mouse0, false);
 
         Assert.Equal(new Vector3(50, 60, 0).ToString(), body.transform.localPosition.ToString());
+
+        Engine.Frame(Game.FrameTime);
+        Engine.Frame(Game.FrameTime);
+        Input.mousePosition = new Vector3(300, 600, 0);
+        Input.SetKey(KeyCode.Mouse0, true);
+        Engine.Frame(Game.FrameTime);
+        Engine.Frame(Game.FrameTime);
+        Input.mousePosition = new Vector3(310, 620, 0);
+        Engine.Frame(Game.FrameTime);
+        Engine.Frame(Game.FrameTime);
+        Input.SetKey(KeyCode.Mouse0, false);
+
+        Assert.Equal(new Vector3(60, 80, 0).ToString(), body.transform.localPosition.ToString());
     }
 
     [Fact]
