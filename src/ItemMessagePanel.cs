@@ -7,7 +7,8 @@ public class ItemMessagePanel : BasePanel
     public Button Close;
 
     /// <summary>
-    /// The listener is added on every OnEnter and removed on OnExit, so the panel holds one at a time.
+    /// The listener is added on every OnEnter and removed on OnExit, so the panel holds one at a
+    /// time.
     /// </summary>
     public override void OnEnter()
     {

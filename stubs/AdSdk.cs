@@ -85,7 +85,8 @@ namespace Polymer
         }
 
         /// <summary>
-        /// A reward video opens, gives its reward, or is abandoned when rewardGiven is clear, and closes.
+        /// A reward video opens, gives its reward (or is abandoned when rewardGiven is clear) and
+        /// closes.
         /// </summary>
         public static void showRewardAd(string placement)
         {
