@@ -114,6 +114,17 @@ public class CustomDownloadHandler : DownloadHandlerScript
         }
     }
 
+    /// <summary>
+    /// CompleteContent is not called when the network cuts the download off, so the file is also
+    /// closed when the request is disposed.
+    /// </summary>
+    public override void Dispose()
+    {
+        if (fs != null)
+            fs.Close();
+        base.Dispose();
+    }
+
     protected override void ReceiveContentLength(int contentLength)
     {
         Debuger.Log(string.Format("LoggingDownloadHandler :: ReceiveContentLength - length {0}", contentLength));

@@ -56,6 +56,10 @@ public class FileManager : MonoBehaviour
             if (taskQueue.Count < 1)
             {
                 isRunning = false;
+                // A task queued after the check above found isRunning still set and started no
+                // countdown, so one is started here.
+                if (taskQueue.Count > 0)
+                    isCountTime = true;
                 break;
             }
             CopyFileTask task = (CopyFileTask)taskQueue.Dequeue();

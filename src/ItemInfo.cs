@@ -279,8 +279,8 @@ public class ItemInfo : MonoBehaviour
         }
         //关闭上一次点击
         m_ShopCtrl.CloseBeforeClickItem(m_IsOwn);
-        //实例化点击状态
-        Sprite selectBg = GameObject.Instantiate<Sprite>(NewGameCtrl.Instance.ItemSelectBg);
+        //设置点击状态
+        Sprite selectBg = NewGameCtrl.Instance.ItemSelectBg;
         this.transform.GetComponent<Image>().sprite = selectBg;
         selectBg = null;
         if (m_IsOwn)
@@ -301,8 +301,8 @@ public class ItemInfo : MonoBehaviour
         {
             m_Select.SetActive(false);
         }
-        //实例化点击状态
-        Sprite selectBg = GameObject.Instantiate<Sprite>(NewGameCtrl.Instance.ItemDefaultBg);
+        //设置点击状态
+        Sprite selectBg = NewGameCtrl.Instance.ItemDefaultBg;
         this.transform.GetComponent<Image>().sprite = selectBg;
         selectBg = null;
     }

@@ -438,14 +438,14 @@ public class ShopUIPanel : BasePanel
         switch (type)
         {
             case ItemType.Brain:
-                // Shows a copy of the sprite at its native size.
-                tempSp = Instantiate(NewGameCtrl.Instance.LocationCtrl.BrainList[index]);
+                // Shows the sprite itself, not a copy per click, at its native size.
+                tempSp = NewGameCtrl.Instance.LocationCtrl.BrainList[index];
                 break;
             case ItemType.Protector:
-                tempSp = Instantiate(NewGameCtrl.Instance.LocationCtrl.ProtectorList[index]);
+                tempSp = NewGameCtrl.Instance.LocationCtrl.ProtectorList[index];
                 break;
             case ItemType.Bg:
-                tempSp = Instantiate(NewGameCtrl.Instance.LocationCtrl.BgIconList[index]);
+                tempSp = NewGameCtrl.Instance.LocationCtrl.BgIconList[index];
                 break;
         }
         ShowImg.sprite = tempSp;

@@ -27,9 +27,11 @@ public class ZipLoader : MonoBehaviour {
         www.SetRequestHeader("Range", "bytes=" + zipDownloadHandler.startPos  + "-");
         progress = www.downloadProgress;
         yield return www.Send();
-        // Runs whether or not the request succeeded, so the caller must check the result.
+        // Runs whether or not the request succeeded, so the caller must check the result. The
+        // request, and with it the download handler and its file, is disposed after the callback.
         if (callBack != null)
             callBack(www);
+        www.Dispose();
 
     }
 

@@ -30,6 +30,13 @@ namespace UnityEngine.Networking
         internal byte[] m_Buffer;
 
         /// <summary>
+        /// Nothing native is held here; a subclass releases what it holds.
+        /// </summary>
+        public virtual void Dispose()
+        {
+        }
+
+        /// <summary>
         /// Feeds a response: its length, then the body in chunks, then the end; false stops it.
         /// </summary>
         internal void Feed(long? length, Stream body)
@@ -107,6 +114,12 @@ namespace UnityEngine.Networking
                 Debug.LogError("UnityWebRequest: " + e.Message);
             }
             return new AsyncOperation();
+        }
+
+        public void Dispose()
+        {
+            if (disposeDownloadHandlerOnDispose && downloadHandler != null)
+                downloadHandler.Dispose();
         }
     }
 }

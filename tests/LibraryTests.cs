@@ -254,9 +254,10 @@ public class LibraryTests : PlayerTest
     }
 
     /// <summary>
-    /// Serves content once on 127.0.0.1, honouring a "bytes=N-" range, and returns its address.
+    /// Serves content once on 127.0.0.1, honouring a "bytes=N-" range, and returns its address; the
+    /// connection is cut after sent bytes.
     /// </summary>
-    static string Serve(byte[] content)
+    static string Serve(byte[] content, int sent = int.MaxValue)
     {
         TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
@@ -272,8 +273,11 @@ public class LibraryTests : PlayerTest
             int from = range == null ? 0 : int.Parse(range.Substring(6).TrimEnd('-'));
             context.Response.StatusCode = from > 0 ? 206 : 200;
             context.Response.ContentLength64 = content.Length - from;
-            context.Response.OutputStream.Write(content, from, content.Length - from);
-            context.Response.Close();
+            context.Response.OutputStream.Write(content, from, Math.Min(sent, content.Length - from));
+            if (sent < content.Length - from)
+                context.Response.Abort();
+            else
+                context.Response.Close();
             http.Stop();
         });
         return "http://127.0.0.1:" + port + "/data.zip";
@@ -282,12 +286,12 @@ public class LibraryTests : PlayerTest
     /// <summary>
     /// Runs ZipLoader's download coroutine, as a caller inside the game would start it.
     /// </summary>
-    static UnityWebRequest Download(string url, string path)
+    static long Download(string url, string path)
     {
-        UnityWebRequest done = null;
+        long done = 0;
         ZipLoader loader = ZipLoader.Instance;
         MethodInfo load = typeof(ZipLoader).GetMethod("Load", BindingFlags.Instance | BindingFlags.NonPublic);
-        loader.StartCoroutine((IEnumerator)load.Invoke(loader, new object[] { url, new Action<UnityWebRequest>(w => done = w), path }));
+        loader.StartCoroutine((IEnumerator)load.Invoke(loader, new object[] { url, new Action<UnityWebRequest>(w => done = w.responseCode), path }));
         Engine.Frame(Game.FrameTime);
         return done;
     }
@@ -299,11 +303,16 @@ public class LibraryTests : PlayerTest
         string path = Path.Combine(Folder, "data.zip");
         Directory.CreateDirectory(Folder);
 
-        Assert.Equal(200, Download(Serve(content), path).responseCode);
+        Assert.Equal(200, Download(Serve(content), path));
         Assert.Equal(content, File.ReadAllBytes(path));
 
         File.WriteAllBytes(path, content.Take(1000).ToArray());
-        Assert.Equal(206, Download(Serve(content), path).responseCode);
+        Assert.Equal(206, Download(Serve(content), path));
+        Assert.Equal(content, File.ReadAllBytes(path));
+
+        File.Delete(path);
+        Download(Serve(content, 1000), path);
+        Download(Serve(content), path);
         Assert.Equal(content, File.ReadAllBytes(path));
     }
 
