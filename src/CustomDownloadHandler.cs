@@ -71,9 +71,7 @@ public class CustomDownloadHandler : DownloadHandlerScript
         if (data == null || data.Length < 1)
         {
             Debuger.Log("LoggingDownloadHandler :: ReceiveData - received a null/empty buffer");
-            // Returning false tells UnityWebRequest to abort the download, and CompleteContent is
-            // not called then, so the file is closed here.
-            fs.Close();
+            // Returning false tells UnityWebRequest to abort the download.
             return false;
         }
 
@@ -115,8 +113,8 @@ public class CustomDownloadHandler : DownloadHandlerScript
     }
 
     /// <summary>
-    /// CompleteContent is not called when the network cuts the download off, so the file is also
-    /// closed when the request is disposed.
+    /// CompleteContent is not called when the download is aborted, by the network or by an empty
+    /// chunk, so the file is also closed when the request is disposed.
     /// </summary>
     public override void Dispose()
     {
