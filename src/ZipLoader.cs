@@ -26,7 +26,12 @@ public class ZipLoader : MonoBehaviour {
         // restarting.
         www.SetRequestHeader("Range", "bytes=" + zipDownloadHandler.startPos  + "-");
         progress = www.downloadProgress;
-        yield return www.Send();
+        AsyncOperation send = www.Send();
+        while (!send.isDone) {
+            progress = www.downloadProgress;
+            yield return null;
+        }
+        progress = www.downloadProgress;
         // Runs whether or not the request succeeded, so the caller must check the result. The
         // request, and with it the download handler and its file, is disposed after the callback.
         if (callBack != null)
